@@ -8,7 +8,7 @@ public class BulletMovement : MonoBehaviour
 	void Start () 
 	{
 		player = GameObject.Find ("Player");
-		// xSpeed is set from the player's side but Update does not use it.
+		// xSpeed points the bullet toward the player's side.
 		if (player.transform.position.x > transform.position.x)
 		{
 			xSpeed = 4f*Time.deltaTime;
@@ -21,7 +21,7 @@ public class BulletMovement : MonoBehaviour
 	
 	void Update () 
 	{	
-		// Always moves along local x at 4 units per second.
-		transform.Translate (4f*Time.deltaTime, 0f, 0f);
+		// Moves along local x at 4 units per second toward the side set in Start.
+		transform.Translate (xSpeed, 0f, 0f);
 	}
 }
