@@ -91,13 +91,13 @@ public class PlayerTests
 		Play.Frames(10, "d");
 		Assert.Equal(0.4f, Play.At("Player").x, 3);
 		Assert.True(Play.Get("Player").transform.localScale.x < 0f);
-		Assert.True(Play.Get<Animator>("Player").GetBool("Running"));
+		Assert.True(Play.Get<Animator>("Player").flags["Running"]);
 		Play.Frames(10, "a");
 		Assert.Equal(0f, Play.At("Player").x, 3);
 		Assert.True(Play.Get("Player").transform.localScale.x > 0f);
 		Play.Frames(3);
 		Assert.Equal(0f, Play.At("Player").x, 3);
-		Assert.False(Play.Get<Animator>("Player").GetBool("Running"));
+		Assert.False(Play.Get<Animator>("Player").flags["Running"]);
 	}
 
 	[Fact]
@@ -165,7 +165,7 @@ public class PlayerTests
 		Play.Frames(2, "a", "Fire1");
 		Assert.True(Player.ending);
 		Assert.Equal(0.04f, Player.xSpeed, 3);
-		Assert.False(Play.Get<Animator>("Player").GetBool("Running"));
+		Assert.False(Play.Get<Animator>("Player").flags["Running"]);
 		Assert.Null(Play.Get<Shoot>("Player"));
 		Assert.Equal(0, Play.Count("RifleShot(Clone)"));
 	}

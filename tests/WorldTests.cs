@@ -77,7 +77,7 @@ public class EnemyTests
 		Assert.InRange(Time.time - start, 3f, 3.1f);
 		Assert.Equal(3, monster.timesBeeped);
 		Assert.True(Play.Get("Explosion").activeSelf);
-		Assert.True(Play.Get<Animator>("Monster").GetBool("ReadyToExplode"));
+		Assert.True(Play.Get<Animator>("Monster").flags["ReadyToExplode"]);
 		Assert.True(Play.Get("Monster").GetComponents<AudioSource>()[0].isPlaying);
 		Play.Touch("Player", "Explosion");
 		Assert.Equal(1f, Play.Get<PlayerMovement>("Player").health);
@@ -93,7 +93,7 @@ public class EnemyTests
 		float start = Time.time;
 		Play.Until(() => Play.Get("CannonShot(Clone)") != null);
 		Assert.Equal(1f, Time.time - start, 1);
-		Assert.True(Play.Get<Animator>("Turret").GetBool("Shooting"));
+		Assert.True(Play.Get<Animator>("Turret").flags["Shooting"]);
 		Vector3 bearing = Play.At("Player") - Play.At("Turret");
 		Assert.Equal(Vector3.Angle(new Vector3(0f, 1f, 0f), bearing), joint.jointAngle, 2);
 		Vector2 velocity = Play.Get<Rigidbody2D>("CannonShot(Clone)").velocity;

@@ -89,8 +89,6 @@ namespace UnityEngine
 			flags ??= new Dictionary<string, bool>();
 			flags[name] = value;
 		}
-
-		public bool GetBool(string name) => flags != null && flags.TryGetValue(name, out bool value) && value;
 	}
 
 	/// <summary>Mass 1, no gravity, no collision solving: each frame the object moves by velocity.</summary>
