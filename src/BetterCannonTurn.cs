@@ -68,8 +68,8 @@ public class BetterCannonTurn : MonoBehaviour
 			//player vector
 			playerVector = new Vector3 (player.transform.position.x - transform.position.x, player.transform.position.y - transform.position.y, 0f);
 			
-			//angle between player and cannon
-			followAngle = Vector3.Angle (cannonBase.transform.up, playerVector);
+			//angle between player and cannon, negative on the clockwise side
+			followAngle = Vector3.Angle (cannonBase.transform.up, playerVector) * Mathf.Sign (Vector3.Cross (cannonBase.transform.up, playerVector).z);
 			Debug.Log ("cannon" + directionChecker.normalized);
 			Debug.Log ("player" + playerVector.normalized);
 			

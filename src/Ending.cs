@@ -12,10 +12,10 @@ public class Ending : MonoBehaviour
 	
 	void Update () 
 	{
-		if (Input.GetKeyDown (KeyCode.Return) == true)
+		if (Input.GetKeyDown (KeyCode.Return) == true && player.GetComponent<PlayerMovement>().ending == true)
 		{
-			// Each Return press advances the slide index; the checks below then see the new count
-			// in the same frame.
+			// Each Return press after the End advances the slide index; the checks below then see the new
+			// count in the same frame.
 			count++;
 		}
 		// The first slide is shown only once the player reached the End and no key was pressed

@@ -33,9 +33,9 @@ public class MonsterExplode : MonoBehaviour
 	{
 		// Once triggered, startTick is never reset, so the countdown continues even if the player
 		// leaves.
-		if (player.transform.position.x <= transform.position.x + 2f)
+		if (Mathf.Abs (player.transform.position.x - transform.position.x) <= 2f)
 		{
-			if (player.transform.position.y < transform.position.y + 2f)
+			if (Mathf.Abs (player.transform.position.y - transform.position.y) < 2f)
 			{
 				startTick = true;
 			}

@@ -15,6 +15,7 @@ public class PlayerMovement : MonoBehaviour
 	public Transform enemy;
 
 	private Animator animator;
+	private bool jumpPressed;
 
 	// Use this for initialization
 	void Start () 
@@ -60,6 +61,11 @@ public class PlayerMovement : MonoBehaviour
 		{
 			Application.LoadLevel ("Cutscene");
 		}
+		// A frame may have no physics step, so the press is kept for the next FixedUpdate.
+		if (Input.GetKeyDown(KeyCode.Space))
+		{
+			jumpPressed = true;
+		}
 	}
 	void FixedUpdate()
 	{ 
@@ -69,7 +75,7 @@ public class PlayerMovement : MonoBehaviour
 		if (ending == false)
 		{
 			// Child 3 must carry CheckFloor; a jump needs both the flag and that floor trigger.
-			if(Input.GetKeyDown(KeyCode.Space) && jumping == false && transform.GetChild(3).GetComponent<CheckFloor>().onPlatform == true)
+			if(jumpPressed && jumping == false && transform.GetChild(3).GetComponent<CheckFloor>().onPlatform == true)
 			{
 				ySpeed = jumpPower;
 				// Clearing the floor flag blocks a second jump until the trigger touches a
@@ -78,6 +84,7 @@ public class PlayerMovement : MonoBehaviour
 				jumping = true;
 				rigidbody2D.AddForce (Vector2.up*ySpeed);
 			}
+			jumpPressed = false;
 			
 			if (Input.GetKey (KeyCode.A))
 			{

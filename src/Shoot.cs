@@ -21,8 +21,8 @@ public class Shoot : MonoBehaviour {
 	private float maxWeapon = 2;
 	private float nextFire;
 	/// <summary>
-	/// Static so ShotgunMover can read the facing when a pellet spawns; starts at 1 to match the
-	/// left spawn point.
+	/// Static so ShotgunMover can read the facing when a pellet spawns; Start sets it to 1 to match
+	/// the left spawn point.
 	/// </summary>
 	public static int direction = 1;
 	public AudioSource[] sounds;
@@ -37,6 +37,7 @@ public class Shoot : MonoBehaviour {
 		riffleSound = sounds[0];
 		shotgunSound = sounds[1];
 		shotSpawnUsed = shotSpawnL;
+		direction = 1;
 	}
 	
 	// Update is called once per frame

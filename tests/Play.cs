@@ -11,7 +11,6 @@ static class Play
 {
 	public static void Level(string name)
 	{
-		Shoot.direction = 1;
 		Levels.Start(name);
 		Host.Frame();
 	}

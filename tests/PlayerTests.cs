@@ -64,6 +64,7 @@ public class MenuTests
 		Transform ending = Play.Get("Ending").transform;
 		int[] Shown() => Enumerable.Range(0, 15).Where(i => ending.GetChild(i).renderer.enabled).ToArray();
 		Play.Frames(5);
+		Play.Press();
 		Assert.Empty(Shown());
 		Play.Touch("Player", "End");
 		Assert.Equal(new[] { 0 }, Shown());
@@ -105,7 +106,8 @@ public class PlayerTests
 	{
 		Play.Level("Level1");
 		Play.Touch("FloorCheck", "Floor");
-		Host.Frame("space");
+		Host.Frame(0, "space");
+		Host.Frame();
 		Assert.True(Player.jumping);
 		Play.Frames(5);
 		Assert.Equal(20f - 6 * 40f * 0.02f, Player.ySpeed, 3);
@@ -118,15 +120,15 @@ public class PlayerTests
 	public void JumpIsRefusedOffPlatform1OrWhileJumpingAndAMovingPlatformLandsIt()
 	{
 		Play.Level("Level1");
-		Host.Frame("space");
+		Play.Frames(2, "space");
 		Play.Touch("FloorCheck", "Spike");
-		Host.Frame("space");
+		Play.Frames(2, "space");
 		Assert.False(Player.jumping);
 		Play.Touch("FloorCheck", "Floor");
-		Host.Frame("space");
+		Play.Frames(2, "space");
 		Play.Touch("FloorCheck", "Floor");
 		float push = Player.ySpeed;
-		Host.Frame("space");
+		Play.Frames(2, "space");
 		Assert.True(Player.ySpeed < push);
 		Play.Touch("Player", "MovingPlatform");
 		Assert.False(Player.jumping);

@@ -31,6 +31,11 @@ public class WeaponTests
 		Play.Frames(60, "d");
 		Host.Frame("Fire1");
 		Assert.Equal(Play.At("Player").x + 0.6f, Play.Newest("PelletStraight(Clone)").transform.position.x, 3);
+		Application.LoadLevel(1);
+		Host.Frame();
+		Play.Frames(2, "d");
+		Host.Frame("Fire1");
+		Assert.Equal(Play.At("Player").x + 0.6f, Play.Newest("RifleShot(Clone)").transform.position.x, 3);
 	}
 
 	[Fact]

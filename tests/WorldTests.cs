@@ -33,6 +33,8 @@ public class EnemyTests
 		Play.Place("Player", 3f, 0f);
 		Play.Frames(5);
 		Assert.Equal(x, Play.At("Walker").x);
+		Play.Place("Player", -8f, -5f);
+		Play.Frames(5);
 		Assert.False(monster.startTick);
 		Play.Place("Player", -2f, 0f);
 		Host.Frame();
@@ -85,20 +87,26 @@ public class EnemyTests
 	}
 
 	[Fact]
-	public void TurretHoldsThePlayersBearingAndFiresAlongTheBarrelAFireRateAfterTheyEnter()
+	public void TurretHoldsThePlayersBearingOnEitherSideAndFiresAlongTheBarrelAFireRateAfterTheyEnter()
 	{
 		Play.Level("Level1");
-		HingeJoint2D joint = Play.Get<HingeJoint2D>("Turret");
 		Play.Touch("Player", "Turret");
 		float start = Time.time;
 		Play.Until(() => Play.Get("CannonShot(Clone)") != null);
 		Assert.Equal(1f, Time.time - start, 1);
 		Assert.True(Play.Get<Animator>("Turret").flags["Shooting"]);
-		Vector3 bearing = Play.At("Player") - Play.At("Turret");
-		Assert.Equal(Vector3.Angle(new Vector3(0f, 1f, 0f), bearing), joint.jointAngle, 2);
-		Vector2 velocity = Play.Get<Rigidbody2D>("CannonShot(Clone)").velocity;
-		Assert.Equal(bearing.normalized.x * 5f, velocity.x, 2);
-		Assert.Equal(bearing.normalized.y * 5f, velocity.y, 2);
+		void AssertTheShotFliesAtThePlayer()
+		{
+			Vector3 bearing = Play.At("Player") - Play.At("Turret");
+			Vector2 velocity = Play.Newest("CannonShot(Clone)").GetComponent<Rigidbody2D>().velocity;
+			Assert.Equal(bearing.normalized.x * 5f, velocity.x, 2);
+			Assert.Equal(bearing.normalized.y * 5f, velocity.y, 2);
+		}
+		AssertTheShotFliesAtThePlayer();
+		GameObject last = Play.Newest("CannonShot(Clone)");
+		Play.Place("Player", 7.5f, 0f);
+		Play.Until(() => Play.Newest("CannonShot(Clone)") != last);
+		AssertTheShotFliesAtThePlayer();
 	}
 
 	[Fact]

@@ -54,26 +54,32 @@ namespace UnityEngine
 		}
 
 		/// <summary>One frame with these keys and buttons held.</summary>
-		public static void Frame(params string[] keys)
+		public static void Frame(params string[] keys) => Frame(1, keys);
+
+		/// <summary>One frame with this many physics steps: FixedUpdate, moves and contacts (Unity runs none in a short frame).</summary>
+		public static void Frame(int steps, params string[] keys)
 		{
 			Time.time += Time.deltaTime;
 			heldBefore = held;
 			held = new HashSet<string>(keys);
-			Call("FixedUpdate");
-			foreach (GameObject gameObject in Live())
+			for (int step = 0; step < steps; step++)
 			{
-				Rigidbody2D body = gameObject.GetComponent<Rigidbody2D>();
-				if (body != null)
+				Call("FixedUpdate");
+				foreach (GameObject gameObject in Live())
 				{
-					gameObject.transform.position = gameObject.transform.position + (Vector3)(body.velocity * Time.deltaTime);
+					Rigidbody2D body = gameObject.GetComponent<Rigidbody2D>();
+					if (body != null)
+					{
+						gameObject.transform.position = gameObject.transform.position + (Vector3)(body.velocity * Time.deltaTime);
+					}
+					gameObject.GetComponent<HingeJoint2D>()?.Turn();
 				}
-				gameObject.GetComponent<HingeJoint2D>()?.Turn();
+				foreach ((GameObject a, GameObject b, bool begin) in contacts)
+				{
+					Touch(a, b, begin);
+				}
+				contacts.Clear();
 			}
-			foreach ((GameObject a, GameObject b, bool begin) in contacts)
-			{
-				Touch(a, b, begin);
-			}
-			contacts.Clear();
 			if (pointer != null && Live().Contains(pointer))
 			{
 				Send(pointer, "OnMouseOver", null);

@@ -93,4 +93,11 @@ namespace UnityEngine
 			return v + t * q.w + Vector3.Cross(axis, t);
 		}
 	}
+
+	public static class Mathf
+	{
+		public static float Abs(float f) => Math.Abs(f);
+		/// <summary>1 for zero and above, else -1.</summary>
+		public static float Sign(float f) => f >= 0f ? 1f : -1f;
+	}
 }
