@@ -90,23 +90,25 @@ public class EnemyTests
 	public void TurretHoldsThePlayersBearingOnEitherSideAndFiresAlongTheBarrelAFireRateAfterTheyEnter()
 	{
 		Play.Level("Level1");
+		HingeJoint2D joint = Play.Get<HingeJoint2D>("Turret");
 		Play.Touch("Player", "Turret");
 		float start = Time.time;
 		Play.Until(() => Play.Get("CannonShot(Clone)") != null);
 		Assert.Equal(1f, Time.time - start, 1);
 		Assert.True(Play.Get<Animator>("Turret").flags["Shooting"]);
-		void AssertTheShotFliesAtThePlayer()
+		void AssertTheShotFliesAtThePlayer(float side)
 		{
 			Vector3 bearing = Play.At("Player") - Play.At("Turret");
+			Assert.Equal(side * Vector3.Angle(new Vector3(0f, 1f, 0f), bearing), joint.jointAngle, 2);
 			Vector2 velocity = Play.Newest("CannonShot(Clone)").GetComponent<Rigidbody2D>().velocity;
 			Assert.Equal(bearing.normalized.x * 5f, velocity.x, 2);
 			Assert.Equal(bearing.normalized.y * 5f, velocity.y, 2);
 		}
-		AssertTheShotFliesAtThePlayer();
+		AssertTheShotFliesAtThePlayer(1f);
 		GameObject last = Play.Newest("CannonShot(Clone)");
 		Play.Place("Player", 7.5f, 0f);
 		Play.Until(() => Play.Newest("CannonShot(Clone)") != last);
-		AssertTheShotFliesAtThePlayer();
+		AssertTheShotFliesAtThePlayer(-1f);
 	}
 
 	[Fact]
